@@ -91,7 +91,7 @@ namespace BoardSilverlightSharedStructures
             // Row 0 carries column types. Unlike the group scan, a null cell here would throw.
             table.VisitRow(0, (IBoardDataViewValue cell, int col) =>
                {
-                   if (cell.GetColumnTypeEnum() == DataCellColumnTypeEnum.Numeric)
+                   if ((DataCellColumnTypeEnum)cell.GetColumnTypeEnum() == DataCellColumnTypeEnum.Number)
                    {
                        cols.Add(col); 
                    }
@@ -114,8 +114,8 @@ namespace BoardSilverlightSharedStructures
                 // blocksGuid throws.
                 if (cell.HasColumnAttribute() && blocksGuid.Contains(cell.GetBlockID()))
                 {
-                    if (cell.GetColumnTypeEnum() == DataCellColumnTypeEnum.Numeric ||
-                        cell.GetColumnTypeEnum() == DataCellColumnTypeEnum.Label)
+                    if ((DataCellColumnTypeEnum)cell.GetColumnTypeEnum() == DataCellColumnTypeEnum.Number ||
+                        (DataCellColumnTypeEnum)cell.GetColumnTypeEnum() == DataCellColumnTypeEnum.Text)
                     {
                         cols.Add(col);    
                     }
