@@ -249,16 +249,13 @@ namespace BoardSilverlightSharedStructures
             try
             {
                 OnDoWork(doEvent);
-                // Success is reported with Cancelled set to true. A handler that reads Result from
-                // the AsyncCompletedEventArgs base will throw, because that base refuses access
-                // when Cancelled is true.
-                OnRunWorkerCompleted(new RunWorkerCompletedEventArgs<K>(doEvent.Result, null, true));
+                OnRunWorkerCompleted(new RunWorkerCompletedEventArgs<K>(doEvent.Result, null, doEvent.Cancel));
             }
             catch (Exception ex)
             {
                 // Exceptions from DoWork and from the completed handlers both land here. With no
                 // RunWorkerFailed subscriber, they are swallowed.
-                OnRunWorkerFailed(new RunWorkerCompletedEventArgs<K>(doEvent.Result, ex, true));
+                OnRunWorkerFailed(new RunWorkerCompletedEventArgs<K>(doEvent.Result, ex, doEvent.Cancel));
             }
         }
 

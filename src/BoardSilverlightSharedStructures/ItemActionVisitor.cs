@@ -49,8 +49,8 @@ namespace BoardSilverlightSharedStructures
         public void VisitAndPost(IVisitableItem item, Action<T> post)
         {
             TryExecuteAction(item);
-            if (item.GetChildren() == null) return;
-            foreach (var child in item.GetChildren())
+            // A null child list marks a leaf, which still gets the post action.
+            foreach (var child in item.GetChildren() ?? new object[0])
             {
                 IVisitableItem visitableItem = child as IVisitableItem;
                 if (visitableItem != null) VisitAndPost(visitableItem, post);

@@ -31,8 +31,7 @@ namespace BoardSilverlightSharedStructures
         /// </summary>
         public static ICollection<ReportConfiguratorItem> GetReportConfigurationItemsWithoutGroups(string dbName, IList<ICube> cubes, IEnumerable<IDB_Group> cubesGroups, IDictionary<int, IEntity> entities, IEnumerable<IDB_Group> entitiesGroups, IEnumerable<Tuple<string, int>> rankingFunctions, bool ignoreFilters, string itemsFilter, Func<string,string> translator)
         {
-            // ignoreFilters is passed as false here, so the text filter always applies.
-            Collection<ReportConfiguratorItem> ret = GetReportConfigurationItems(dbName, cubes, cubesGroups, entities, entitiesGroups, rankingFunctions, false, itemsFilter, translator);
+            Collection<ReportConfiguratorItem> ret = GetReportConfigurationItems(dbName, cubes, cubesGroups, entities, entitiesGroups, rankingFunctions, ignoreFilters, itemsFilter, translator);
             foreach (var r in ret)
             {
                 // Walks backwards over only the original groups. Appended children land at indexes

@@ -155,6 +155,7 @@ namespace BoardSharedStructures.Tests
 
             Assert.Equal(Thread.CurrentThread.ManagedThreadId, workThread);
             Assert.Equal(2, completed.Result);
+            Assert.False(completed.Cancelled);
 
             var failing = new BoardBackgroundWorker<int, int>();
             var error = new InvalidOperationException();
