@@ -45,6 +45,11 @@ namespace BoardSilverlightSharedStructures
         private bool support_cancel;
 
         /// <summary>
+        /// Guards asyncOp and cancel_pending between the caller's thread and the worker thread.
+        /// </summary>
+        private readonly object sync = new object();
+
+        /// <summary>
         /// Constructor
         /// </summary>
         public BoardBackgroundWorker()
@@ -129,24 +134,31 @@ namespace BoardSilverlightSharedStructures
                 throw new InvalidOperationException("This background worker does not support cancellation.");
             }
 
-            // Cancelling when nothing runs returns quietly, so repeated calls do no harm.
-            if (!this.IsBusy)
+            lock (sync)
             {
-                return;
-            }
+                // Cancelling when nothing runs, or a run already cancelled, returns quietly, so
+                // repeated calls do no harm.
+                if (!this.IsBusy || cancel_pending)
+                {
+                    return;
+                }
 
-            cancel_pending = true;
-            // Completion is posted right away with Cancelled set and a default result, without
-            // waiting for DoWork to stop. The worker thread may still finish later and post its
-            // own completion through the same operation.
-            asyncOp.PostOperationCompleted(delegate(object darg)
-            {
-                this.OnRunWorkerCompleted(new RunWorkerCompletedEventArgs<K>(default(K),null,true));
-                // Clearing asyncOp here lets a new run start, even though the earlier thread may
-                // still be running.
-                asyncOp = null;
-                cancel_pending = false;
-            }, null);
+                cancel_pending = true;
+                // Completion is posted right away with Cancelled set and a default result, without
+                // waiting for DoWork to stop. The worker thread may still finish later; CompleteWorker
+                // then posts nothing.
+                asyncOp.PostOperationCompleted(delegate(object darg)
+                {
+                    // Clearing asyncOp before the handlers run lets a new run start, even from a
+                    // handler, though the earlier thread may still be running.
+                    lock (sync)
+                    {
+                        asyncOp = null;
+                        cancel_pending = false;
+                    }
+                    this.OnRunWorkerCompleted(new RunWorkerCompletedEventArgs<K>(default(K),null,true));
+                }, null);
+            }
         }
 
         /// <summary>
@@ -191,23 +203,27 @@ namespace BoardSilverlightSharedStructures
                 throw new InvalidOperationException("This background worker does not report progress.");
             }
 
-            // Progress reported after completion is dropped silently rather than throwing.
-            if (!this.IsBusy)
+            lock (sync)
             {
-                return;
-            }
-
-            // Post runs OnProgressChanged on the context captured when the operation was created.
-            // The caller of ReportProgress does not wait for it.
-            asyncOp.Post
-            (
-                delegate(object o)
+                // Progress reported after completion or cancellation is dropped silently rather
+                // than throwing.
+                if (!this.IsBusy || cancel_pending)
                 {
-                    ProgressChangedEventArgs args = o as ProgressChangedEventArgs;
-                    OnProgressChanged(args);
-                },
-                new ProgressChangedEventArgs(percentProgress, userState)
-            );
+                    return;
+                }
+
+                // Post runs OnProgressChanged on the context captured when the operation was created.
+                // The caller of ReportProgress does not wait for it.
+                asyncOp.Post
+                (
+                    delegate(object o)
+                    {
+                        ProgressChangedEventArgs args = o as ProgressChangedEventArgs;
+                        OnProgressChanged(args);
+                    },
+                    new ProgressChangedEventArgs(percentProgress, userState)
+                );
+            }
         }
 
         /// <summary>
@@ -254,7 +270,8 @@ namespace BoardSilverlightSharedStructures
             catch (Exception ex)
             {
                 // Exceptions from DoWork and from the completed handlers both land here. With no
-                // RunWorkerFailed subscriber, they are swallowed.
+                // RunWorkerFailed subscriber, they are rethrown to the caller.
+                if (RunWorkerFailed == null) throw;
                 OnRunWorkerFailed(new RunWorkerCompletedEventArgs<K>(doEvent.Result, ex, doEvent.Cancel));
             }
         }
@@ -316,6 +333,9 @@ namespace BoardSilverlightSharedStructures
             catch (Exception ex)
             {
                 exceptionOccured = ex;
+                // An abort from AbortImmediately is reported as the failure; unreset, it would be
+                // raised again here and the run would never complete.
+                if (ex is ThreadAbortException) Thread.ResetAbort();
             }
 
             //Calls the completion delegate. 
@@ -336,8 +356,8 @@ namespace BoardSilverlightSharedStructures
         /// <param name="state">Represents the state of the current operation.</param>
         private void CompleteWorker(object state)
         {
-            // Remove the reference to the current thread
-            this.myThread = null;
+            // Remove the reference to the current thread, unless a newer run has set its own
+            Interlocked.CompareExchange(ref this.myThread, null, Thread.CurrentThread);
 
             // The state is an array: the completion args first, then the AsyncOperation. It must
             // match the array built in ProcessWorker.
@@ -373,11 +393,17 @@ namespace BoardSilverlightSharedStructures
                     }
                 };
 
+            lock (sync)
+            {
+                // A run that CancelAsync has already completed posts nothing more.
+                if (cancel_pending || this.asyncOp != asyncOp) return;
+
+                // Allow a new process in the BackgroundWorker, even from a completion handler
+                this.asyncOp = null;
+            }
+
             //Invoque the delegate that performs the work.
             asyncOp.PostOperationCompleted(comp, evtArg);
-
-            // Allow a new process in the BackgroundWorker
-            this.asyncOp = null;
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using BoardSilverlightSharedStructures;
 using Xunit;
@@ -164,6 +166,62 @@ namespace BoardSharedStructures.Tests
             failing.RunWorkerFailed += (s, e) => failed = e.Error;
             failing.RunWorkerSync(1);
             Assert.Same(error, failed);
+
+            var unsubscribed = new BoardBackgroundWorker<int, int>();
+            unsubscribed.DoWork += (s, e) => { throw error; };
+            Assert.Same(error, Assert.Throws<InvalidOperationException>(() => unsubscribed.RunWorkerSync(1)));
+        }
+
+        [Fact]
+        public void AbortImmediatelyEndsTheRunAsAFailureAndFreesTheWorker()
+        {
+            var started = new ManualResetEventSlim();
+            var done = new ManualResetEventSlim();
+            var worker = new BoardBackgroundWorker<int, int>();
+            worker.DoWork += (s, e) => { started.Set(); Thread.Sleep(Timeout); };
+            Exception failed = null;
+            worker.RunWorkerFailed += (s, e) => { failed = e.Error; done.Set(); };
+            worker.RunWorkerAsync(1);
+            Assert.True(started.Wait(Timeout));
+
+            worker.AbortImmediately();
+
+            Assert.True(done.Wait(Timeout));
+            Assert.IsType<ThreadAbortException>(failed);
+            Assert.False(worker.IsBusy);
+        }
+
+        [Fact]
+        public void ACompletionHandlerMayStartTheNextRunAndALateCancelledRunLeavesItAlone()
+        {
+            var worker = new BoardBackgroundWorker<int, int>();
+            worker.DoWork += (s, e) => e.Result = e.Argument;
+            var results = new List<int>();
+            var done = new ManualResetEventSlim();
+            worker.RunWorkerCompleted += (s, e) => { results.Add(e.Result); if (e.Result == 1) worker.RunWorkerAsync(2); else done.Set(); };
+            RunInContext(() => worker.RunWorkerAsync(1));
+            Assert.True(done.Wait(Timeout));
+            Assert.Equal(new[] { 1, 2 }, results);
+
+            var first = new ManualResetEventSlim();
+            var second = new ManualResetEventSlim();
+            var cancelled = new BoardBackgroundWorker<int, int> { WorkerSupportsCancellation = true };
+            cancelled.DoWork += (s, e) => { (e.Argument == 1 ? first : second).Wait(Timeout); e.Result = e.Argument; };
+            var completions = new List<RunWorkerCompletedEventArgs<int>>();
+            done.Reset();
+            cancelled.RunWorkerCompleted += (s, e) => { completions.Add(e); if (e.Cancelled) cancelled.RunWorkerAsync(2); else done.Set(); };
+            RunInContext(() => cancelled.RunWorkerAsync(1));
+            cancelled.CancelAsync();
+            Assert.True(cancelled.IsBusy);
+
+            // The cancelled run finishes while the second one is still working.
+            first.Set();
+            Thread.Sleep(200);
+            Assert.True(cancelled.IsBusy);
+            second.Set();
+            Assert.True(done.Wait(Timeout));
+            Assert.Equal(new[] { true, false }, completions.Select(c => c.Cancelled));
+            Assert.Equal(2, completions[1].Result);
         }
 
         [Fact]
