@@ -192,21 +192,23 @@ namespace BoardSilverlightSharedStructures
         }
 
         /// <summary>
-        /// The hash is computed once and cached, so changes made before sealing but after the first
-        /// GetHashCode are not reflected.
+        /// The hash is cached once the format is sealed; an unsealed format computes it anew on each
+        /// call, so changes made before sealing are reflected.
         /// </summary>
         private int _hashCode = -1;
 
         public override bool Equals(object that)
         {
-            // Equality compares hashes only, so any two formats with the same packed hash are
-            // treated as equal.
-            return that != null &&  that.GetHashCode() == GetHashCode();
+            // Equality compares every part, so formats whose packed hashes collide stay distinct.
+            DataCellFormat other = that as DataCellFormat;
+            return other != null && other.TextAlignmentEncoded == TextAlignmentEncoded && other.IsColumnEditable == IsColumnEditable
+                && other.IsItalic == IsItalic && other.IsBold == IsBold && other.IsEditable == IsEditable
+                && other.TextWrappingEncoded == TextWrappingEncoded && other.FontSize == FontSize;
         }
 
         public override int GetHashCode()
         {
-            if (_hashCode == -1)
+            if (_hashCode == -1 || !isSealed)
             {
                 int val = 0;
                 

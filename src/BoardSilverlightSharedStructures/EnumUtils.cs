@@ -14,7 +14,7 @@ namespace BoardSilverlightSharedStructures
             var attributes = fieldInfo.GetCustomAttributes(typeof (T), false).ToArray();
 #else
             FieldInfo fieldInfo = me.GetType().GetField(me.ToString());
-            object[] attributes = fieldInfo.GetCustomAttributes(typeof(T), false);
+            object[] attributes = fieldInfo == null ? new object[0] : fieldInfo.GetCustomAttributes(typeof(T), false);
 #endif
 #if NETCF
             if (attributes.Length == 0) return null;

@@ -99,7 +99,7 @@ namespace BoardSilverlightSharedStructures
             // strings in their original order.
             foreach (Match m in matches)
             {
-                str = replaceStrings.Replace(str, m.Value, 1);                
+                str = replaceStrings.Replace(str, m.Value.Replace("$", "$$"), 1);                
             }
             return str;
         }
@@ -152,7 +152,7 @@ namespace BoardSilverlightSharedStructures
                                         "stdevp",
                                         "average",
                                         "ceiling",
-                                        "today()",              
+                                        "today",              
                                         "concatenate"
                                     };
             }
