@@ -97,7 +97,7 @@ namespace BoardSilverlightSharedStructures
         {
             // Busy lasts from RunWorkerAsync until CompleteWorker or the cancel callback clears
             // asyncOp, not until the completion handlers have run.
-            get { return !(this.asyncOp == null); }
+            get { return this.asyncOp != null; }
         }
 
         /// <summary>

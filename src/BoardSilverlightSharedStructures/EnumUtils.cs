@@ -38,8 +38,8 @@ namespace BoardSilverlightSharedStructures
 
         public static bool GetUIVisibility(this Enum me)
         {
-            UIVisibilityAttribute attrib = me.GetAttribute < UIVisibilityAttribute>();
-            return attrib == null || (attrib != null && attrib.IsVisible == true);
+            UIVisibilityAttribute attrib = me.GetAttribute<UIVisibilityAttribute>();
+            return attrib == null || attrib.IsVisible;
         }
         
         public static Array GetFiltered(Type enumType,object groupName) 

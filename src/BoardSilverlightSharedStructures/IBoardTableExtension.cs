@@ -22,7 +22,7 @@ namespace BoardSilverlightSharedStructures
             // returns false.
             for (int i = 0; i < table.Columns; i++)
             {
-                if (continueVisiting(table.GetCell(rowIndex, i), i) == false)
+                if (!continueVisiting(table.GetCell(rowIndex, i), i))
                 {
                     break;
                 }

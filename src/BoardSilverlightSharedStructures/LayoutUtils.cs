@@ -87,7 +87,7 @@ namespace BoardSilverlightSharedStructures
                 // places. Reserved function names stay as they are.
                 if (!IsReserved(m.Value) && m.Value.Equals(lookFor))
                     final.Append(replaceWith);
-                else if (!IsReserved(m.Value) && viceversa != false && m.Value.Equals(replaceWith))
+                else if (!IsReserved(m.Value) && viceversa && m.Value.Equals(replaceWith))
                     final.Append(lookFor);
                 else
                     final.Append(m.Value);
