@@ -67,22 +67,22 @@ namespace BoardSilverlightSharedStructures
 
             // Quoted strings are swapped for a placeholder so names inside them are never renamed.
             var stringsRegex = new Regex(@"""[^""]*""");
-            var matches = stringsRegex.Matches(algo);
+            var stringMatches = stringsRegex.Matches(algo);
             string algoWithoutStrings = stringsRegex.Replace(algo, "#boardstring#");
 
             // Only runs of lowercase letters count as names. Split yields one more piece than
             // there are matches, so the pieces alternate with the matches.
-            var regex = new Regex("[a-z]+");
-            var matches2 = regex.Matches(algoWithoutStrings);
+            var namesRegex = new Regex("[a-z]+");
+            var nameMatches = namesRegex.Matches(algoWithoutStrings);
 
-            String[] alllist = regex.Split(algoWithoutStrings);
+            String[] betweenNames = namesRegex.Split(algoWithoutStrings);
 
             StringBuilder final = new StringBuilder();
 
-            int c = 0;
-            foreach (Match m in matches2)
+            int piece = 0;
+            foreach (Match m in nameMatches)
             {
-                final.Append(alllist[c++]);
+                final.Append(betweenNames[piece++]);
                 // With viceversa set, the two names are swapped both ways, so "a" and "b" trade
                 // places. Reserved function names stay as they are.
                 if (!IsReserved(m.Value) && m.Value.Equals(lookFor))
@@ -92,12 +92,12 @@ namespace BoardSilverlightSharedStructures
                 else
                     final.Append(m.Value);
             }
-            final.Append(alllist[c]);
+            final.Append(betweenNames[piece]);
             var str = final.ToString();
             var replaceStrings = new Regex("#boardstring#");
             // Placeholders are refilled one at a time, left to right, which keeps the quoted
             // strings in their original order.
-            foreach (Match m in matches)
+            foreach (Match m in stringMatches)
             {
                 str = replaceStrings.Replace(str, m.Value.Replace("$", "$$"), 1);                
             }
