@@ -240,8 +240,8 @@ namespace BoardSilverlightSharedStructures
         }
 
         /// <summary>
-        ////Starts executing a background operation. When the background operation is run asynchronously it subsequently 
-        ///Raises the DoWork event on the secondary thread.
+        /// Starts executing a background operation. When the background operation is run asynchronously it subsequently 
+        /// Raises the DoWork event on the secondary thread.
         /// </summary>
         public void RunWorkerAsync()
         {
@@ -277,8 +277,8 @@ namespace BoardSilverlightSharedStructures
         }
 
         /// <summary>
-        ////Starts executing a background operation. When the background operation is run asynchronously it subsequently 
-        ///Raises the DoWork event on the secondary thread.
+        /// Starts executing a background operation. When the background operation is run asynchronously it subsequently 
+        /// Raises the DoWork event on the secondary thread.
         /// </summary>
         /// <param name="argument">An argument that will be passed to the multi-thread job</param>
         public void RunWorkerAsync(T argument)
