@@ -44,9 +44,8 @@ namespace BoardSilverlightSharedStructures
         /// <returns>Represents value of a given type</returns>
         public T GetDistinctValue<T>(T[] collection, ushort index)
         {
-            // index is unsigned, so the first test always holds. A null array or an out-of-range
-            // index yields default(T) instead of throwing.
-            if (index >= 0 && collection != null && index < collection.Length)
+            // A null array or an out-of-range index yields default(T) instead of throwing.
+            if (collection != null && index < collection.Length)
             {
                 return collection[index];
             } 

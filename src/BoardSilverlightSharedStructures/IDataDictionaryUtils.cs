@@ -11,7 +11,7 @@ namespace BoardSilverlightSharedStructures
         /// </summary>
         public static List<ICube> GetRelatedCubes(this IEntity entity, IDataDictionary dd)
         {
-            IEnumerable<ICube> validCubes=dd.GetCubes().Where(cube=>(!cube.Hidden && !cube.Exclude));
+            IEnumerable<ICube> validCubes=dd.GetCubes().Where(cube=>!cube.Hidden && !cube.Exclude);
             var ret=new List<ICube>();
             foreach (var cube in validCubes)
             {

@@ -41,7 +41,7 @@ namespace BoardSilverlightSharedStructures
                 // letterPower is the count of all shorter names: 26 after one letter, 702 after
                 // two. This digit is computed from the value less that count.
                 double divisionByPower = (int)((dValue - letterPower - 1) / Math.Pow(26, divider));
-                int remainder = (int)((divisionByPower) - ((int) (divisionByPower/ 26)) * 26);
+                int remainder = (int)(divisionByPower - (int)(divisionByPower / 26) * 26);
                 ret.Insert(0, (char)(remainder + 65));
                 divider++;
                 letterPower = 0;

@@ -39,7 +39,7 @@ namespace BoardSilverlightSharedStructures
                 for (int i = r.Children.Count-1; i >= 0; i--)
                 {
                     var group = r.Children[i];
-                    foreach (var nestedItem in r.Children[i].Children)
+                    foreach (var nestedItem in group.Children)
                     {
                         r.Children.Add(nestedItem);
                     }

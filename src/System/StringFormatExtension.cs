@@ -12,7 +12,7 @@ namespace System
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("{0:");
-            sb.Append((string.IsNullOrEmpty(format) ? "#" : format));
+            sb.Append(string.IsNullOrEmpty(format) ? "#" : format);
             sb.Append("}");
             return sb.ToString();
         }
